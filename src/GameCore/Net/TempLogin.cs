@@ -7,7 +7,6 @@ using GameCore.UI;
 using GameCore.UI.Common;
 using MiniJSON;
 using GameCore.UI.Tutorial;
-using GameCore.UI.Store;
 
 namespace GameCore.Net
 {

@@ -1,0 +1,6 @@
+namespace GameCore.UI
+{
+    public interface UIRootNode
+    {
+    }
+}
