@@ -78,7 +78,7 @@ public static class GameServer
     private static object Answer(HttpListenerRequest request)
     {
         var query = request.QueryString;
-        var user = GetUser(int.Parse(query["token"] ?? "1"), "Player");
+        User user = request.Url.AbsolutePath == "/api/moder/login" ? null : GetUser(int.Parse(query["token"] ?? "1"), "Player");
         int from = int.Parse(query["from"] ?? "0");
         switch (request.Url.AbsolutePath)
         {
