@@ -1,4 +1,3 @@
-using System.Collections;
 using UnityEngine;
 using GameCore.Common;
 
@@ -8,27 +7,7 @@ namespace GameCore.Net
     {
         public void Send()
         {
-            StartCoroutine(ProcessRequest(Conf.server_api + "/api/main/collection"));
+            StartCoroutine(JSONWWW.ProcessRequest(Conf.server_api + "/api/main/collection", response => { }));
         }
-
-        #region Server
-        public IEnumerator ProcessRequest(string url)
-        {
-            int Request_number = ActionManager.Request_number;
-            Log.Write(url);
-
-            JSONWWW www = new JSONWWW(url);
-            while (www.processing)
-            {
-                yield return 0;
-            }
-            www.Dispose();
-
-            if (Request_number == ActionManager.Request_number)
-            {
-                ActionManager.is_request_wait = false;
-            }
-        }
-        #endregion
     }
 }

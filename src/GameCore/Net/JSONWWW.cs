@@ -1,6 +1,9 @@
+using System;
+using System.Collections;
 using UnityEngine;
 using MiniJSON;
 using GameCore.Access;
+using GameCore.Common;
 using GameCore.Tools;
 
 namespace GameCore.Net
@@ -35,6 +38,32 @@ namespace GameCore.Net
         public void Dispose()
         {
             www.Dispose();
+        }
+
+        public static IEnumerator ProcessRequest(string url, Action<JSONObject> onResponse)
+        {
+            int Request_number = ActionManager.Request_number;
+            Log.Write(url);
+
+            JSONWWW www = new JSONWWW(url);
+            while (www.processing)
+            {
+                yield return 0;
+            }
+
+            JSONObject response = www.GetResponse();
+            www.Dispose();
+
+            if (Request_number != ActionManager.Request_number)
+            {
+                yield break;
+            }
+
+            ActionManager.is_request_wait = false;
+            if (response != null)
+            {
+                onResponse(response);
+            }
         }
     }
 }

@@ -1,4 +1,3 @@
-using System.Collections;
 using UnityEngine;
 using MiniJSON;
 using GameCore.Common;
@@ -10,41 +9,18 @@ namespace GameCore.Net
     {
         public void Send()
         {
-            StartCoroutine(ProcessRequest(Conf.server_api + "/api/main/mainMenu"));
+            StartCoroutine(JSONWWW.ProcessRequest(Conf.server_api + "/api/main/mainMenu", SetMainMenu));
         }
 
         public void SendGetPumpkin()
         {
-            StartCoroutine(ProcessRequest(Conf.server_api + "/api/main/getPumpkin"));
+            StartCoroutine(JSONWWW.ProcessRequest(Conf.server_api + "/api/main/getPumpkin", SetMainMenu));
         }
 
-        #region Server
-        public IEnumerator ProcessRequest(string url)
+        private void SetMainMenu(JSONObject response)
         {
-            int Request_number = ActionManager.Request_number;
-            Log.Write(url);
-
-            JSONWWW www = new JSONWWW(url);
-            while (www.processing)
-            {
-                yield return 0;
-            }
-
-            JSONObject response = www.GetResponse();
-            www.Dispose();
-
-            if (Request_number != ActionManager.Request_number)
-            {
-                yield break;
-            }
-
-            ActionManager.is_request_wait = false;
-            if (response != null)
-            {
-                CommonPanelHeader.panel_data.pumpkin = response.GetInt("pumpkin");
-                StateMachine.PanelPool.Get<UIHalloweenChest>().Set(response);
-            }
+            CommonPanelHeader.panel_data.pumpkin = response.GetInt("pumpkin");
+            StateMachine.PanelPool.Get<UIHalloweenChest>().Set(response);
         }
-        #endregion
     }
 }
