@@ -197,7 +197,7 @@ public class UIHalloweenChest : MonoBehaviour, UIRootNode
         //check requirements
         if (Temp_pumpkin_amount < FinalCost)
         {
-            GameObject target = chestInfo.gameObject.activeSelf ? button_sprite.gameObject : chestInfo.button_sprite.gameObject;
+            GameObject target = chestInfo.gameObject.activeSelf ? chestInfo.button_sprite.gameObject : button_sprite.gameObject;
             Bubble.Set(target,
                     I2Loc.Get("У вас не хватает тыкв!"), 3f, Bubble.BubbleDir.Up_HorizontalAuto, Vector2.up * 10);
         }

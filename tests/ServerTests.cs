@@ -111,8 +111,10 @@ public class ServerTests
         Queue(() => Request<HalloweenRequest>().SendBuyChest(10, 1));
         Assert.Equal("0", chest.pumpkin.text);
         Assert.Equal("GrayScale", chest.button_sprite.material.name);
+        chest.button_sprite.transform.localPosition = new Vector3(1, 0, 0);
         chest.OnBuy();
         Assert.Equal("У вас не хватает тыкв!", StateMachine.PanelPool.Get<Bubble>().label.text);
+        Assert.Equal(new Vector3(1, 10, 0), StateMachine.PanelPool.Get<Bubble>().transform.localPosition);
         Assert.Equal(0, CommonPanelHeader.panel_data.pumpkin);
     }
 
