@@ -21,7 +21,7 @@ namespace GameCore.Net
         
         public IEnumerator ProcessRequest(string url, WWWForm form, bool isUpdate)
         {
-            var Request_number = GameCore.Common.ActionManager.Request_number;
+            var Request_number = ActionManager.Request_number;
             Log.Write(url);
 
             var www = new JSONWWW(url, form);
@@ -32,7 +32,7 @@ namespace GameCore.Net
 
             www.Dispose();
 
-            if (response != null && Request_number == GameCore.Common.ActionManager.Request_number)
+            if (response != null && Request_number == ActionManager.Request_number)
             {
                 if (response.ContainsKey("halloween"))
                 {
@@ -52,9 +52,9 @@ namespace GameCore.Net
                         };
                         luckers.Add(lucker);
                     }
-                    GameCore.Common.StateMachine.PanelPool.Get<UIHalloweenChest>().luckers.Set(luckers, isUpdate);
+                    StateMachine.PanelPool.Get<UIHalloweenChest>().luckers.Set(luckers, isUpdate);
                 }
-                GameCore.Common.ActionManager.is_request_wait = false;
+                ActionManager.is_request_wait = false;
             }
 
             yield break;

@@ -37,7 +37,7 @@ namespace GameCore.Net
         {
             Log.Write(url);
             in_process = true;
-            var Request_number = GameCore.Common.ActionManager.Request_number;
+            var Request_number = ActionManager.Request_number;
 
             var www = new JSONWWW(url, null, JSONWWW.Options.WithUniqueIdSend);
 
@@ -47,7 +47,7 @@ namespace GameCore.Net
 
             www.Dispose();
 
-            if (Request_number != GameCore.Common.ActionManager.Request_number)
+            if (Request_number != ActionManager.Request_number)
             {
                 in_process = false;
                 yield break;
@@ -86,7 +86,7 @@ namespace GameCore.Net
         private IEnumerator ProcessRequest_Notify(
             string url)
         {
-            var Request_number = GameCore.Common.ActionManager.Request_number;
+            var Request_number = ActionManager.Request_number;
 
             SceneLoader.PreLoad(
                 typeof(CommonPanelHeader),
@@ -103,7 +103,7 @@ namespace GameCore.Net
 
             www.Dispose();
 
-            if (Request_number != GameCore.Common.ActionManager.Request_number) yield break;
+            if (Request_number != ActionManager.Request_number) yield break;
 
             while (!SceneLoader.IsReady(
                 typeof(CommonPanelHeader),

@@ -7,12 +7,12 @@ namespace GameCore.UI.MainMenu
 {
 	public class UIMainMenuHalloween : MonoBehaviour
 	{
-		[UnityEngine.HeaderAttribute("Halloween")]
+		[Header("Halloween")]
 		public GameObject halloween_btn;
 		public GameObject halloween_plus;
 		public UILabel label_pumpkins;
 
-		[UnityEngine.HeaderAttribute("Halloween Rating")]
+		[Header("Halloween Rating")]
 		public GameObject halloweenRating_btn;
 		public GameObject halloweenRating_timer;
 		public UILabel label_timer;
@@ -44,7 +44,7 @@ namespace GameCore.UI.MainMenu
 		{
 			if(secondsLeft > 0)
 			{
-				timer += UnityEngine.Time.deltaTime;
+				timer += Time.deltaTime;
 				if(timer >= 1.0f)
 				{
 					timer = 0;
