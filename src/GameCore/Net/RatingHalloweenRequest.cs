@@ -61,8 +61,8 @@ namespace GameCore.Net
 
                 UIRatingHalloween.PanelData pData = new UIRatingHalloween.PanelData();
                 pData.ratingList = new List<UIRatingHalloween.RatingHalloween>();
-                JSONArray ratingName = response.GetArray("rating");
-                foreach (object ratingNodeObj in ratingName)
+                JSONArray ratingArray = response.GetArray("rating");
+                foreach (object ratingNodeObj in ratingArray)
                 {
                     JSONObject ratingNode = new JSONObject(ratingNodeObj);
                     UIRatingHalloween.RatingHalloween ratingItem = new UIRatingHalloween.RatingHalloween();
