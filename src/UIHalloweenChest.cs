@@ -128,7 +128,7 @@ public class UIHalloweenChest : MonoBehaviour, UIRootNode
     void SetButtons()
     {
         //is multiplier active
-        bool isMult = SaveManager.GetSaveInt(SaveManager.Keys.Halloween_Multiplier, 0) == 0 ? false : true;
+        bool isMult = SaveManager.GetSaveInt(SaveManager.Keys.Halloween_Multiplier, 0) != 0;
         if (!isMult && panel_data.chestCost > 0 && CommonPanelHeader.panel_data.pumpkin > panel_data.chestCost * multipliers[1])
         {
             SaveManager.SetSaveInt(SaveManager.Keys.Halloween_Multiplier, 1);
